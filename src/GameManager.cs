@@ -634,7 +634,7 @@ public class GameManager : MonoBehaviour
 
     void DestroyBasketSelect()
     {
-        if (basketSelected != null)
+        if (this.basketSelected != null)
         {
         }
         // This local shadows the serialized field. The lookup by name is what finds the current

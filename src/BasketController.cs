@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class BasketController : MonoBehaviour
+{
+    public bool isSelected;
+    public bool isLeft;
+}

@@ -1,0 +1,7 @@
+namespace Assets.Scripts
+{
+    public enum BasketType
+    {
+        Normal
+    }
+}
