@@ -108,7 +108,7 @@ public static class Scene
         camera.tag = "MainCamera";
         camera.transform.localPosition = new Vector3(0, 0, -10);
         camera.AddComponent<Camera>();
-        camera.AddComponent<CameraController>();
+        camera.AddComponent<CameraController>().smoothSpeed = 0.3f;
 
         var background = SpriteObj("Background", null, new Sprite("background", 4, 8));
         background.gameObject.AddComponent<FullBackground>();
@@ -120,10 +120,10 @@ public static class Scene
         Make("Bottom", null, 0, -6).AddComponent<GameOverEvent>();
 
         var left = Object.Instantiate(basketPrefab, new Vector3(-1.5f, -2.5f, 0), Quaternion.identity);
-        var right = Object.Instantiate(basketPrefab, new Vector3(1.5f, 0.5f, 0), Quaternion.identity);
+        var right = Object.Instantiate(basketPrefab, new Vector3(1.5f, 0.8f, 0), Quaternion.identity);
         var basketPosStart = Make("BasketPosStart", null, -1.5f, -2.5f);
-        var ballPosStart = Make("BallPosStart", null, -1.5f, -1.6f);
-        var ball = SpriteObj("Ball", null, null, -1.5f, -1.6f).gameObject;
+        var ballPosStart = Make("BallPosStart", null, -1.5f, -3.0f);
+        var ball = SpriteObj("Ball", null, null, -1.5f, -3.0f).gameObject;
         ball.AddComponent<Rigidbody2D>();
         Make("Ball Trigger", ball).AddComponent<Collider2D>();
 
