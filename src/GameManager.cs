@@ -152,13 +152,14 @@ public class GameManager : MonoBehaviour
 
         //gestion show ads interstitial
         int numberDeath = PlayerPrefs.GetInt("number_death");
-        // googleMobileAdsScript is never assigned in this class. The interstitial runs once two
-        // deaths have been counted, and the counter is deleted only after the call returns.
+        // The interstitial runs once two deaths have been counted, and the counter is deleted
+        // only after the call returns.
         if (numberDeath >= 2)
         {
             //Advertisement
             if (!PlayerPrefs.HasKey("noads") || PlayerPrefs.GetInt("noads") != 0)
             {
+                googleMobileAdsScript = GameObject.Find("AdsManager").GetComponent<GoogleMobileAdsScript>();
                 googleMobileAdsScript.ShowInterstitial();
                 PlayerPrefs.DeleteKey("number_death");
             }

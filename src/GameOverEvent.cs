@@ -35,7 +35,7 @@ public class GameOverEvent : MonoBehaviour
                 if (checkContinue == 0 && pointTheme >= 10)
                 {
                     //number death
-                    PlayerPrefs.GetInt("number_death", numberDeath + 1);
+                    PlayerPrefs.SetInt("number_death", numberDeath + 1);
 
                     beforeGameOver.intance.showContinueScreen();
 
