@@ -14,7 +14,7 @@ namespace Game.IAP
         public static string PRODUCT_1000_STAR = "1000star";
         public static string PRODUCT_NOADS = "noads";
 
-        private HomeScene homeSceneScript;
+        private static HomeScene homeSceneScript;
 
         private static System.Action<bool> ph;
 
@@ -25,7 +25,7 @@ namespace Game.IAP
                 InitializePurchasing();
             }
 
-            this.homeSceneScript = GameObject.Find("HomeScene").GetComponent<HomeScene>();
+            homeSceneScript = GameObject.Find("HomeScene").GetComponent<HomeScene>();
         }
 
         public void InitializePurchasing()
