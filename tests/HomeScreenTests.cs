@@ -19,6 +19,7 @@ public class HomeScreenTests
         Assert.Equal("theme2", Play.Get<UnityEngine.UI.Image>("Canvas/Bg").sprite.name);
         Assert.Equal("hoop1_2", Play.Get<SpriteRenderer>("Basket Selected/Hoop1").sprite.name);
         Assert.Contains("Banner requested", output);
+        Assert.Contains("Login Sucess", output);
         Assert.True(Play.Get<Animation>("Basket Selected/DragIt").isPlaying);
         Assert.True(Play.Find("Canvas/Logo").activeSelf);
     }

@@ -85,19 +85,26 @@ namespace Game.Scene
 
         public void OnStarShopPressed()
         {
+            StarShop.intance.showStarShop();
         }
 
         public void OnSoundButtonPressed()
         {
+            PlayerPrefs.SetInt("sound_enabled", PlayerPrefs.GetInt("sound_enabled") == 1 ? 0 : 1);
+            UpdateButtons();
         }
 
         public void OnMusicButtonPressed()
         {
+            PlayerPrefs.SetInt("music_enabled", PlayerPrefs.GetInt("music_enabled") == 1 ? 0 : 1);
+            UpdateButtons();
         }
 
         public void UpdateButtons()
         {
-
+            GameManager gameManager = GameObject.Find(Constant.SC_GameManager).GetComponent<GameManager>();
+            gameManager.bgSound.sprite = gameManager.spriteOnOff[PlayerPrefs.GetInt("sound_enabled")];
+            gameManager.bgMusic.sprite = gameManager.spriteOnOff[PlayerPrefs.GetInt("music_enabled")];
         }
 
         public void ShowX4StarAd()
