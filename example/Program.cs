@@ -30,8 +30,8 @@ public static class Example
             return;
         }
         string rest = string.Join(" ", words.Skip(1));
-        bool hasNumber = words.Length > 2 && int.TryParse(words[words.Length - 1], out _);
-        int number = hasNumber ? int.Parse(words[words.Length - 1]) : 0;
+        int number = 0;
+        bool hasNumber = words.Length > 2 && int.TryParse(words[words.Length - 1], out number);
         string withoutNumber = string.Join(" ", words.Skip(1).Take(words.Length - (hasNumber ? 2 : 1)));
         switch (words[0])
         {

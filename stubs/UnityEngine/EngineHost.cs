@@ -123,7 +123,6 @@ namespace UnityEngine
             else if (o is Component c)
                 c.gameObject.components.Remove(c);
             o.destroyed = true;
-            coroutines.RemoveAll(co => co.owner.destroyed);
         }
 
         /// <summary>
