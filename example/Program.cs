@@ -56,7 +56,9 @@ public static class Example
                 }
                 else
                 {
-                    target.SendMessage("OnTriggerEnter2D", GameObject.Find("Ball/Ball Trigger").GetComponent<Collider2D>());
+                    Collider2D ballTrigger = GameObject.Find("Ball/Ball Trigger").GetComponent<Collider2D>();
+                    ballTrigger.transform.parent.parent = null;
+                    target.SendMessage("OnTriggerEnter2D", ballTrigger);
                 }
                 break;
             case "show":

@@ -87,16 +87,23 @@ public class PlayingTests
     }
 
     [Fact]
-    public void PassingTheTargetSeparatorMovesOn()
+    public void PassingTheTargetSeparatorAfterAScoreMovesOnWithTheBallInFlight()
     {
         StartPlaying();
+        Play.Run(TargetNet, "frames 5");
+        GameObject scored = Play.Find("Basket Selected");
         GameObject target = Play.Find("Basket Target");
 
-        Play.Run("ball Basket Target/NetContrainer/NetSeparator");
+        Play.Run("ball Basket Target/NetContrainer/NetSeparator", "frames 2");
 
+        Assert.True(Play.Find("Ball/Ball Trigger"));
+        Assert.False(scored);
         Assert.Same(target, Play.Find("Basket Selected"));
         Assert.NotSame(target, Play.Find("Basket Target"));
-        Assert.Equal(0, PlayerPrefs.GetInt("score_point"));
+        Assert.Equal(1, PlayerPrefs.GetInt("score_point"));
+
+        Play.Run(TargetNet, "frames 3", "ball Bottom", "frames 3");
+        Assert.Equal("3", Play.Get<Text>("GameOver/Panel/YourScore").text);
     }
 
     [Fact]
