@@ -72,13 +72,13 @@ public class CameraController : MonoBehaviour {
 		return ball;
 	}
 	/// <summary>
-	/// After a restart the camera eases to the origin each frame; the flag clears only when y is
-	/// exactly 0.
+	/// After a restart the camera eases to the origin each frame; the flag clears once y is within
+	/// 0.001 of 0, since the easing never quite reaches it.
 	/// </summary>
 	public void Update(){
 		if (isRestarGame) {
 			resetPosCamera ();
-			if (this.gameObject.transform.position.y == 0) {
+			if (Mathf.Abs (this.gameObject.transform.position.y) < 0.001f) {
 				isRestarGame = false;
 			}
 		}

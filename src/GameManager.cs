@@ -499,25 +499,21 @@ public class GameManager : MonoBehaviour
 
 
 
-    /// <summary>
-    /// This uses the field themeIndex, not the index argument. The field is never assigned here, so
-    /// it stays 0.
-    /// </summary>
     void changeCurrentBasket(int index)
     {
         //selectbasket
         GameObject selecBasketObj = GameObject.Find(Constant.BasketSelectName).gameObject;
         GameObject hoop1Obj = selecBasketObj.transform.Find(Constant.Objname_Hoop1).gameObject;
-        hoop1Obj.GetComponent<SpriteRenderer>().sprite = hoop1[themeIndex];
+        hoop1Obj.GetComponent<SpriteRenderer>().sprite = hoop1[index];
         GameObject hoop2Obj = selecBasketObj.transform.Find(Constant.Objname_Hoop2).gameObject;
-        hoop2Obj.GetComponent<SpriteRenderer>().sprite = hoop2[themeIndex];
+        hoop2Obj.GetComponent<SpriteRenderer>().sprite = hoop2[index];
 
         //targetbasket
         GameObject targetBasketObj = GameObject.Find(Constant.BasketTargetName).gameObject;
         GameObject hoop1Obj1 = targetBasketObj.transform.Find(Constant.Objname_Hoop1).gameObject;
-        hoop1Obj1.GetComponent<SpriteRenderer>().sprite = hoop1[themeIndex];
+        hoop1Obj1.GetComponent<SpriteRenderer>().sprite = hoop1[index];
         GameObject hoop2Obj1 = targetBasketObj.transform.Find(Constant.Objname_Hoop2).gameObject;
-        hoop2Obj1.GetComponent<SpriteRenderer>().sprite = hoop2[themeIndex];
+        hoop2Obj1.GetComponent<SpriteRenderer>().sprite = hoop2[index];
     }
 
     void changeStarBasket()

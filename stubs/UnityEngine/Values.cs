@@ -231,6 +231,11 @@ namespace UnityEngine
         {
             return (float)Math.Floor(f);
         }
+
+        public static float Abs(float f)
+        {
+            return Math.Abs(f);
+        }
     }
 
     public static class Random

@@ -47,8 +47,10 @@ namespace Game.Core {
         }
         // Helper to switch between idle and pressed animation states
         void Press() {
-            if (!IsActive())
+            if (!IsActive()) {
+                processingPress = false;
                 return;
+            }
 
             animator.SetTrigger("Pressed"); // triggers the press animation state
             StartCoroutine(InvokeOnClickAction()); // starts the onClick code with a little delay
