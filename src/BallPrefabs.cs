@@ -18,7 +18,7 @@ namespace mygame
         public Image ballImage;
         public Text priceText;
 
-        public void something(int index, int price, Sprite image, Action<int> onClick)
+        public void setItem(int index, int price, Sprite image, Action<int> onClick)
         {
             this.index = index;
             ballImage.sprite = image;

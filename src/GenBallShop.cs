@@ -40,10 +40,9 @@ public class GenBallShop : Game.Core.Popup
 
             GameObject itemBallObj = Instantiate(ballPrefabs, transform);
 
-            itemBallObj.GetComponent<BallPrefabs>().something(i, ballPrice, ballImage[i],
-            (int callBack) =>
+            itemBallObj.GetComponent<BallPrefabs>().setItem(i, ballPrice, ballImage[i],
+            (int index) =>
            {
-               int index = callBack;
                itemClick(index);
            });
 
@@ -60,9 +59,9 @@ public class GenBallShop : Game.Core.Popup
     void itemClick(int index)
     {
         int[] ballUnlockArr = CollectionPref.getPrefsXArr("ballUnlockArr");
-        bool flag = ballUnlockArr.Contains(index);
+        bool isUnlocked = ballUnlockArr.Contains(index);
 
-        if (!flag)
+        if (!isUnlocked)
         {
             //lock
             int numberstar = PlayerPrefs.GetInt("num_stars");
@@ -98,26 +97,26 @@ public class GenBallShop : Game.Core.Popup
     {
         for (int i = 0; i < lstBall.Length; i++)
         {
-            BallPrefabs sample = lstBall[i].GetComponent<BallPrefabs>();
-            int indexObj = sample.index;
+            BallPrefabs item = lstBall[i].GetComponent<BallPrefabs>();
+            int indexObj = item.index;
             
             // Only the chosen item loses its locked look. Other items keep whatever locked state
             // they show.
             if(indexObj == index){
-                sample.bg_deactive.SetActive(false);
-                sample.bg_price_deactive.SetActive(false);
-                sample.ball_deactive.SetActive(false);
+                item.bg_deactive.SetActive(false);
+                item.bg_price_deactive.SetActive(false);
+                item.ball_deactive.SetActive(false);
 
               //  selected
-                    sample.ballSelect.SetActive(true);
+                    item.ballSelect.SetActive(true);
             }
             else{
-                       sample.ballSelect.SetActive(false);
+                       item.ballSelect.SetActive(false);
             }
             
         }
 
-        GameManager gameManager = GameObject.Find("GameManager").GetComponent<GameManager>();
+        GameManager gameManager = GameObject.Find(Constant.SC_GameManager).GetComponent<GameManager>();
         gameManager.changeBallSelected(index);
 
     }

@@ -40,10 +40,9 @@ public class GenThemeShop : Game.Core.Popup
 
             GameObject itemThemeObj = Instantiate(themePrefabs, transform);
 
-            itemThemeObj.GetComponent<ThemePrefabs>().something(i, themePrice, themeImage[i], themeImageDeactive[i],
-            (int callBack) =>
+            itemThemeObj.GetComponent<ThemePrefabs>().setItem(i, themePrice, themeImage[i], themeImageDeactive[i],
+            (int index) =>
            {
-               int index = callBack;
                itemClick(index);
            });
 
@@ -60,9 +59,9 @@ public class GenThemeShop : Game.Core.Popup
     {
 
         int[] themeUnlockArr = CollectionPref.getPrefsXArr("themeUnlockArr");
-        bool flag = themeUnlockArr.Contains(index);
+        bool isUnlocked = themeUnlockArr.Contains(index);
 
-        if (!flag)
+        if (!isUnlocked)
         {
             //lock
             int numberstar = PlayerPrefs.GetInt("num_stars");
@@ -93,23 +92,23 @@ public class GenThemeShop : Game.Core.Popup
     {
         for (int i = 0; i < lstTheme.Length; i++)
         {
-            ThemePrefabs sample = lstTheme[i].GetComponent<ThemePrefabs>();
-            int indexObj = sample.index;
+            ThemePrefabs item = lstTheme[i].GetComponent<ThemePrefabs>();
+            int indexObj = item.index;
             
             if(indexObj == index){
-                sample.bg_price_deactive.SetActive(false);
+                item.bg_price_deactive.SetActive(false);
                 // The active sprite replaces the locked one only for the chosen item.
-                sample.themeImage.sprite = themeImage[index];
+                item.themeImage.sprite = themeImage[index];
                // selected
-                    sample.themeSelect.SetActive(true);
+                    item.themeSelect.SetActive(true);
             }
             else{
-                       sample.themeSelect.SetActive(false);
+                       item.themeSelect.SetActive(false);
             }
             
         }
 
-        GameManager gameManager = GameObject.Find("GameManager").GetComponent<GameManager>();
+        GameManager gameManager = GameObject.Find(Constant.SC_GameManager).GetComponent<GameManager>();
         // This stores theme_index, which every frame's sprite refresh then reads.
         gameManager.changeThemeSelected(index);
 

@@ -17,7 +17,7 @@ namespace mygame
         public GameObject themeSelect;
         public Text priceText;
 
-        public void something(int index, int price, Sprite image, Sprite imageDeactive, Action<int> onClick)
+        public void setItem(int index, int price, Sprite image, Sprite imageDeactive, Action<int> onClick)
         {
             this.index = index;
             bool locked = !CollectionPref.getPrefsXArr("themeUnlockArr").Contains(index);
