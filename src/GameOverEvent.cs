@@ -3,11 +3,11 @@ using UnityEngine;
 
 public class GameOverEvent : MonoBehaviour
 {
-    private GameManager managerScrip;
+    private GameManager managerScript;
     // Start is called before the first frame update
     public void Start()
     {
-        managerScrip = GameObject.Find(Constant.SC_GameManager).GetComponent<GameManager>();
+        managerScript = GameObject.Find(Constant.SC_GameManager).GetComponent<GameManager>();
 
     }
 
@@ -26,13 +26,13 @@ public class GameOverEvent : MonoBehaviour
         {
             if (collision.name == "Ball Trigger")
             {
-                int pointTheme = PlayerPrefs.GetInt("score_point");
+                int score = PlayerPrefs.GetInt("score_point");
                 int checkContinue = PlayerPrefs.GetInt("is_continue");
 
                 int numberDeath = PlayerPrefs.GetInt("number_death");
 
 
-                if (checkContinue == 0 && pointTheme >= 10)
+                if (checkContinue == 0 && score >= 10)
                 {
                     //number death
                     PlayerPrefs.SetInt("number_death", numberDeath + 1);
@@ -48,9 +48,8 @@ public class GameOverEvent : MonoBehaviour
             }
 
         }
-        catch (System.Exception e)
+        catch (System.Exception)
         {
-            e.ToString();
 
         }
 

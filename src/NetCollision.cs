@@ -11,7 +11,7 @@ public class NetCollision : MonoBehaviour
     private bool isBallMoving;
     private bool isRotating;
     private Vector3 centerPos;
-    private GameManager managerScrip;
+    private GameManager managerScript;
     private GameObject scoreText;
     private GameObject scoreNumber;
     private ScoreManager scoreManager;
@@ -38,8 +38,8 @@ public class NetCollision : MonoBehaviour
         scoreText = parentObj.transform.Find(Constant.Objname_Score).gameObject;
         scoreNumber = scoreText.transform.Find("number").gameObject;
         scoreAnim = scoreText.GetComponent<Animation>();
-        managerScrip = GameObject.Find("GameManager").GetComponent<GameManager>();
-        scoreManager = GameObject.Find("ScoreManager").GetComponent<ScoreManager>();
+        managerScript = GameObject.Find(Constant.SC_GameManager).GetComponent<GameManager>();
+        scoreManager = GameObject.Find(Constant.SC_ScoreManager).GetComponent<ScoreManager>();
         soundManagerScript = GameObject.Find("SoundManager").GetComponent<SoundManager>();
     }
 
@@ -86,9 +86,9 @@ public class NetCollision : MonoBehaviour
     void moveBallToCenter()
     {
         centerPos = netCenterObj.transform.position;
-        Vector3 ballScale = gameObject.transform.position;
-        managerScrip.setBallCurrentPos(ballScale);
-        GameObject ball = GameObject.Find(Constant.Objname_Ball).gameObject;
+        Vector3 netPos = gameObject.transform.position;
+        managerScript.setBallCurrentPos(netPos);
+        GameObject ball = GameObject.Find(Constant.Objname_Ball);
         ball.transform.position = Vector3.MoveTowards(ball.transform.position, centerPos, 100 * Time.deltaTime);
         float distance = Vector3.Distance(ball.transform.position, centerPos);
         if (distance == 0)
@@ -144,14 +144,14 @@ public class NetCollision : MonoBehaviour
     {
 
         GameObject parentObj = gameObject.transform.parent.gameObject;
-        GameObject bigCircle = parentObj.transform.Find("BigCircle").gameObject;
+        GameObject bigCircle = parentObj.transform.Find(Constant.Objname_BigCircle).gameObject;
         bigCircle.SetActive(true);
         if (!animBigCircle.isPlaying)
         {
             animBigCircle.Play("BigCircleAnim");
         }
 
-        GameObject perfectScore = parentObj.transform.Find("Perfect").gameObject;
+        GameObject perfectScore = parentObj.transform.Find(Constant.Objname_Perfect).gameObject;
         int perfectCount = PlayerPrefs.HasKey("number_perfect") ? PlayerPrefs.GetInt("number_perfect") : 1;
         if (perfectCount > 9)
         {
@@ -171,7 +171,7 @@ public class NetCollision : MonoBehaviour
     {
 
         GameObject parentObj = gameObject.transform.parent.gameObject;
-        GameObject smallCircle = parentObj.transform.Find("SmallCircle").gameObject;
+        GameObject smallCircle = parentObj.transform.Find(Constant.Objname_SmallCircle).gameObject;
         smallCircle.SetActive(true);
         if (!animSmallCircle.isPlaying)
         {
@@ -219,7 +219,6 @@ public class NetCollision : MonoBehaviour
 
             GameObject netContainer = gameObject.transform.parent.gameObject;
             GameObject basket = netContainer.transform.parent.gameObject;
-            BasketController basketScript = basket.GetComponent<BasketController>();
             GameObject ball = GameObject.Find(Constant.Objname_Ball);
             Rigidbody2D ballPhy = ball.GetComponent<Rigidbody2D>();
             ballPhy.velocity = new Vector2(0, 0);
@@ -246,10 +245,9 @@ public class NetCollision : MonoBehaviour
                 }
                 playHideShieldAnim(basket);
                 GameObject basketContainer = gameObject.transform.parent.parent.gameObject;
-                GameObject ballDuoi = GameObject.Find(Constant.Objname_Ball).gameObject;
-                ballDuoi.transform.parent = basketContainer.transform;
+                ball.transform.parent = basketContainer.transform;
                 isRotating = true;
-                managerScrip.BallCollisNetTarget();
+                managerScript.BallCollisNetTarget();
             }
 
             else if (basket.name == Constant.BasketSelectName)

@@ -23,8 +23,6 @@ public class NetHoop2 : MonoBehaviour
         if (collision.name == "Ball Trigger")
         {
             GameObject parentObj = gameObject.transform.parent.gameObject;
-            BasketController basketController = parentObj.GetComponent<BasketController>();
-
             if (parentObj.name == Constant.BasketTargetName)
             {
                 GameObject netContainer = parentObj.transform.Find(Constant.Objname_NetContainer).gameObject;
