@@ -27,11 +27,10 @@ public class CameraController : MonoBehaviour {
 	/// plus the ball in the scene.
 	/// </summary>
 	public void LateUpdate(){
-		GameObject thisObj = GameObject.Find (Constant.BasketSelectName);
-		GameObject netContainObj = thisObj.transform.Find ("NetContrainer").gameObject;
-		GameObject netObj = netContainObj.transform.Find ("Net").gameObject;
-		GameObject netcenterObj = netObj.transform.Find ("NetCenter").gameObject;
-		GameObject basketTargetObj = GameObject.Find (Constant.BasketTargetName);
+		GameObject basketSelectObj = GameObject.Find (Constant.BasketSelectName);
+		GameObject netContainObj = basketSelectObj.transform.Find (Constant.Objname_NetContainer).gameObject;
+		GameObject netObj = netContainObj.transform.Find (Constant.Objname_Net).gameObject;
+		GameObject netcenterObj = netObj.transform.Find (Constant.Objname_NetCenter).gameObject;
 		float nety = netObj.transform.position.y + netcenterObj.transform.position.y;
 		GameObject ball = getBallObject ();
 		// While the ball is above the camera, the camera rises toward it and posBallMax records
@@ -41,12 +40,12 @@ public class CameraController : MonoBehaviour {
 			newPos = new Vector3 (this.transform.position.x, ball.transform.position.y, this.transform.position.z);
 			this.transform.position = Vector3.SmoothDamp (this.transform.position, newPos, ref currentVelocity, smoothSpeed);
 			posBallMax = ball.transform.position.y;
-		} else if (thisObj != null) {
+		} else if (basketSelectObj != null) {
 			if (ball.transform.position.y < posBallMax) {
 
 				// On the way down the camera follows only while the ball is above the selected
 				// basket and isBasket is not yet set.
-				if (ball.transform.position.y > thisObj.transform.position.y && posBallMax > 0 && !isBasket) {
+				if (ball.transform.position.y > basketSelectObj.transform.position.y && posBallMax > 0 && !isBasket) {
 					newPos = new Vector3 (this.transform.position.x, ball.transform.position.y, this.transform.position.z);
 					this.transform.position = Vector3.SmoothDamp (this.transform.position, newPos, ref currentVelocity, smoothSpeed);
 				}
@@ -54,8 +53,8 @@ public class CameraController : MonoBehaviour {
 			}
 			// isBasket is set when the basket height minus ball height minus nety lies from 0 up
 			// to 0.2, e.g. basket 3, nety 1, ball 1.9 gives 0.1.
-			if (thisObj.transform.position.y - ball.transform.position.y - nety >= 0) {
-				if (thisObj.transform.position.y - ball.transform.position.y - nety < 0.2) {
+			if (basketSelectObj.transform.position.y - ball.transform.position.y - nety >= 0) {
+				if (basketSelectObj.transform.position.y - ball.transform.position.y - nety < 0.2) {
 					isBasket = true;
 				}
 			}
@@ -67,7 +66,7 @@ public class CameraController : MonoBehaviour {
 	/// </summary>
 	private GameObject getBallObject() {
 		if (ball == null) {
-			ball = GameObject.Find(Constant.Objname_Ball).gameObject;
+			ball = GameObject.Find(Constant.Objname_Ball);
 		}
 		return ball;
 	}
