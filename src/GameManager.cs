@@ -214,7 +214,6 @@ public class GameManager : MonoBehaviour
         }
 
 
-        GameObject dragIt = basketSelected.transform.Find("DragIt").gameObject;
         if (this.dragIt != null)
         {
             this.dragIt.SetActive(true);
@@ -285,7 +284,7 @@ public class GameManager : MonoBehaviour
 
         //score
         PlayerPrefs.SetInt("score_point", 0);
-        ScoreManager scoremanager = GameObject.Find(Constant.SC_ScoreManager).gameObject.GetComponent<ScoreManager>();
+        ScoreManager scoremanager = GameObject.Find(Constant.SC_ScoreManager).GetComponent<ScoreManager>();
         scoremanager.setMove(0);
         scoremanager.resetScore();
         scoremanager.setIsPerfect(false);
@@ -410,7 +409,7 @@ public class GameManager : MonoBehaviour
         //left or right
         basketController.isLeft = isAtLeft;
 
-        GameObject star = basket.transform.Find("Star").gameObject;
+        GameObject star = basket.transform.Find(Constant.Objname_Star).gameObject;
 
         star.SetActive(false);
 
@@ -502,14 +501,14 @@ public class GameManager : MonoBehaviour
     void changeCurrentBasket(int index)
     {
         //selectbasket
-        GameObject selecBasketObj = GameObject.Find(Constant.BasketSelectName).gameObject;
-        GameObject hoop1Obj = selecBasketObj.transform.Find(Constant.Objname_Hoop1).gameObject;
+        GameObject selectBasketObj = GameObject.Find(Constant.BasketSelectName);
+        GameObject hoop1Obj = selectBasketObj.transform.Find(Constant.Objname_Hoop1).gameObject;
         hoop1Obj.GetComponent<SpriteRenderer>().sprite = hoop1[index];
-        GameObject hoop2Obj = selecBasketObj.transform.Find(Constant.Objname_Hoop2).gameObject;
+        GameObject hoop2Obj = selectBasketObj.transform.Find(Constant.Objname_Hoop2).gameObject;
         hoop2Obj.GetComponent<SpriteRenderer>().sprite = hoop2[index];
 
         //targetbasket
-        GameObject targetBasketObj = GameObject.Find(Constant.BasketTargetName).gameObject;
+        GameObject targetBasketObj = GameObject.Find(Constant.BasketTargetName);
         GameObject hoop1Obj1 = targetBasketObj.transform.Find(Constant.Objname_Hoop1).gameObject;
         hoop1Obj1.GetComponent<SpriteRenderer>().sprite = hoop1[index];
         GameObject hoop2Obj1 = targetBasketObj.transform.Find(Constant.Objname_Hoop2).gameObject;
@@ -521,34 +520,34 @@ public class GameManager : MonoBehaviour
         int themeIndex = PlayerPrefs.GetInt("theme_index");
 
         //selectbasket
-        GameObject selecBasketObj = GameObject.Find(Constant.BasketSelectName).gameObject;
-        GameObject hoop1Obj = selecBasketObj.transform.Find(Constant.Objname_Hoop1).gameObject;
+        GameObject selectBasketObj = GameObject.Find(Constant.BasketSelectName);
+        GameObject hoop1Obj = selectBasketObj.transform.Find(Constant.Objname_Hoop1).gameObject;
         hoop1Obj.GetComponent<SpriteRenderer>().sprite = hoop1[themeIndex];
-        GameObject hoop2Obj = selecBasketObj.transform.Find(Constant.Objname_Hoop2).gameObject;
+        GameObject hoop2Obj = selectBasketObj.transform.Find(Constant.Objname_Hoop2).gameObject;
         hoop2Obj.GetComponent<SpriteRenderer>().sprite = hoop2[themeIndex];
 
         //targetbasket
-        GameObject targetBasketObj = GameObject.Find(Constant.BasketTargetName).gameObject;
+        GameObject targetBasketObj = GameObject.Find(Constant.BasketTargetName);
         GameObject hoop1Obj1 = targetBasketObj.transform.Find(Constant.Objname_Hoop1).gameObject;
         hoop1Obj1.GetComponent<SpriteRenderer>().sprite = hoop1[themeIndex];
         GameObject hoop2Obj1 = targetBasketObj.transform.Find(Constant.Objname_Hoop2).gameObject;
         hoop2Obj1.GetComponent<SpriteRenderer>().sprite = hoop2[themeIndex];
     }
 
-    float getRandomY(Vector3 currentBaskeyPos)
+    float getRandomY(Vector3 currentBasketPos)
     {
-        float y = currentBaskeyPos.y + 100;
+        float y = currentBasketPos.y + 100;
         return y;
     }
 
     float getRandomXLeft()
     {
-        GameObject basket1 = GameObject.Find(Constant.BasketSelectName);
-        GameObject basket11 = basket1.transform.Find(Constant.Objname_Hoop1).gameObject;
+        GameObject selectBasket = GameObject.Find(Constant.BasketSelectName);
+        GameObject hoop1Obj = selectBasket.transform.Find(Constant.Objname_Hoop1).gameObject;
 
         // This gives the hoop's width scaled once more by the basket's local scale. Half of it
         // keeps the spawn off the border.
-        var width = (basket11.GetComponent<Renderer>().bounds.size.x * basket1.transform.localScale.x);
+        var width = (hoop1Obj.GetComponent<Renderer>().bounds.size.x * selectBasket.transform.localScale.x);
 
         GameObject LeftBorder = GameObject.Find(Constant.Objname_LeftBorder);
         GameObject CenterLeft = GameObject.Find(Constant.Objname_CenterLeft);
@@ -560,10 +559,10 @@ public class GameManager : MonoBehaviour
 
     float getRandomXRight()
     {
-        GameObject basket1 = GameObject.Find(Constant.BasketSelectName);
-        GameObject basket11 = basket1.transform.Find(Constant.Objname_Hoop1).gameObject;
+        GameObject selectBasket = GameObject.Find(Constant.BasketSelectName);
+        GameObject hoop1Obj = selectBasket.transform.Find(Constant.Objname_Hoop1).gameObject;
 
-        var width = (basket11.GetComponent<Renderer>().bounds.size.x * basket1.transform.localScale.x);
+        var width = (hoop1Obj.GetComponent<Renderer>().bounds.size.x * selectBasket.transform.localScale.x);
 
         GameObject RightBorder = GameObject.Find(Constant.Objname_RightBorder);
         GameObject CenterRight = GameObject.Find(Constant.Objname_CenterRight);
@@ -591,9 +590,9 @@ public class GameManager : MonoBehaviour
     /// </summary>
     float getRandomY()
     {
-        GameObject basket1 = GameObject.Find(Constant.BasketSelectName);
-        GameObject basketBound1 = basket1.transform.Find(Constant.Objname_Basket1).gameObject;
-        GameObject basketBound2 = basket1.transform.Find(Constant.Objname_Basket2).gameObject;
+        GameObject selectBasket = GameObject.Find(Constant.BasketSelectName);
+        GameObject basketBound1 = selectBasket.transform.Find(Constant.Objname_Basket1).gameObject;
+        GameObject basketBound2 = selectBasket.transform.Find(Constant.Objname_Basket2).gameObject;
         var randomY = Random.Range(basketBound1.transform.position.y, basketBound2.transform.position.y);
 
         return randomY;
@@ -666,7 +665,6 @@ public class GameManager : MonoBehaviour
 
     void MoveUpCamera()
     {
-        GameObject mainCamera = GameObject.Find(Constant.Objname_MainCamera);
     }
 
     void ballStart()
@@ -708,13 +706,13 @@ public class GameManager : MonoBehaviour
     {
         if (logo.active)
         {
-            parentGame.SetActive(true); ;
+            parentGame.SetActive(true);
             logo.SetActive(false);
             btnTop.SetActive(false);
             btnPause.SetActive(true);
 
 
-            GameObject selectBasket = GameObject.Find(Constant.BasketSelectName).gameObject;
+            GameObject selectBasket = GameObject.Find(Constant.BasketSelectName);
             GameObject dragItObj = selectBasket.transform.Find("DragIt").gameObject;
             Animation dragItAnim = dragItObj.GetComponent<Animation>();
 
@@ -778,7 +776,7 @@ public class GameManager : MonoBehaviour
 
         //score
         PlayerPrefs.SetInt("score_point", 0);
-        ScoreManager scoremanager = GameObject.Find(Constant.SC_ScoreManager).gameObject.GetComponent<ScoreManager>();
+        ScoreManager scoremanager = GameObject.Find(Constant.SC_ScoreManager).GetComponent<ScoreManager>();
         scoremanager.setMove(0);
         scoremanager.resetScore();
         scoremanager.setIsPerfect(false);
