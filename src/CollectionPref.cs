@@ -35,8 +35,7 @@ public static class CollectionPref {
         PlayerPrefsX.SetIntArray(keyPrefsX, prefArr);
     }
     public static int[] getPrefsXArr(string key) {
-        int[] prefArr = PlayerPrefsX.GetIntArray(key);
-        return  prefArr;
+        return PlayerPrefsX.GetIntArray(key);
     }
     /// <summary>
     /// Appends index only if it is absent, so the stored array acts as a set kept in insertion

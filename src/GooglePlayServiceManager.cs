@@ -10,10 +10,6 @@ public class GooglePlayServiceManager : MonoBehaviour {
 	private static GooglePlayServiceManager instance;
 	static Action<bool> pf;
 
-	public GooglePlayServiceManager()
-	{
-	}
-
 	public static GooglePlayServiceManager Instance
 	{
 		get

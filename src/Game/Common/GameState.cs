@@ -1,9 +1,9 @@
 namespace Game.Common {
 	public class GameState {
-		// The players score.
+		// The player's score.
 		public int score;
 
-		// Reset playerr state.
+		// Reset player state.
 		public void Reset() {
 			score = 0;
 		}

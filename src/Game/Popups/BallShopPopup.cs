@@ -5,7 +5,6 @@ namespace Game.Popups
 {
     public class BallShopPopup : Game.Core.Popup
     {
-		public BallShopPopup(){}
         protected override void Awake()
         {
             base.Awake();

@@ -7,14 +7,13 @@ namespace Game.Scene.Popups
 {
 	public class SettingsPopup : Game.Core.Popup
 	{
-		private global::Game.IAP.Purchaser iapManager;
+		private Purchaser iapManager;
 		public GameObject bgSoundObj;
 		public GameObject bgMusicObj;
 		/// <summary>
 		/// Indexed by the stored 0 or 1 state, so it needs at least two sprites.
 		/// </summary>
 		public Sprite[] onOffImage;
-		public SettingsPopup(){}
 		protected override void Awake()
 		{
 			base.Awake();
